@@ -548,6 +548,7 @@ namespace Mirilix.Tab
             // key. Those edits are kept on OK and undone by Restore on Cancel.
             FolderOptionsForm oFolderOptionsForm = new FolderOptionsForm(m_oPlugin.GlobalConversionSettings, USE_LAST_PDF_FOLDER);
             oFolderOptionsForm.ShowDialog(this);
+            oFolderOptionsForm.Dispose();
         }
 
         private void buttonLineMergeAdvanced_Click(object sender, System.EventArgs e)
@@ -590,6 +591,7 @@ namespace Mirilix.Tab
                 {
                 }
             }
+            oAdvancedSettingsForm.Dispose();
         }
 
         private string LoadFromRegistry(string sToken, string sDefault)
