@@ -537,7 +537,7 @@ namespace Mirilix.Tab
 
         #region Event Handlers
 
-        private void pictureBoxGraphic_Click(object e, System.EventArgs sender)
+        private void pictureBoxGraphic_Click(object sender, System.EventArgs e)
         {
             System.Diagnostics.Process.Start(BrandManager.CompanyURLlocal);
         }
