@@ -298,7 +298,7 @@ namespace Mirilix.Tab
             // 
             resources.ApplyResources(this.radioButtonSelectedViewsSheets, "radioButtonSelectedViewsSheets");
             this.radioButtonSelectedViewsSheets.Name = "radioButtonSelectedViewsSheets";
-            this.radioButtonSelectedViewsSheets.Click += new System.EventHandler(this.radioButtonView_Click);
+            this.radioButtonSelectedViewsSheets.Click += new System.EventHandler(this.radioButtonSelectedViewsSheets_Click);
             // 
             // checkBoxAddChildViews
             // 
@@ -322,7 +322,7 @@ namespace Mirilix.Tab
             // 
             resources.ApplyResources(this.radioButtonCurrentView, "radioButtonCurrentView");
             this.radioButtonCurrentView.Name = "radioButtonCurrentView";
-            this.radioButtonCurrentView.Click += new System.EventHandler(this.radioButtonCurrentLayout_Click);
+            this.radioButtonCurrentView.Click += new System.EventHandler(this.radioButtonCurrentView_Click);
             // 
             // groupBoxTransferPaperSpaceHyperlinks
             // 
@@ -628,7 +628,7 @@ namespace Mirilix.Tab
             this.m_oPlugin.ClearSelectedViews();
         }
 
-        private void radioButtonCurrentLayout_Click(object sender, System.EventArgs e)
+        private void radioButtonCurrentView_Click(object sender, System.EventArgs e)
         {
             this.checkBoxAllSheetsAddViews.Enabled = false;
             this.checkBoxAddChildViews.Enabled = true;
@@ -636,7 +636,7 @@ namespace Mirilix.Tab
             this.m_oPlugin.ClearSelectedViews();
         }
 
-        private void radioButtonView_Click(object sender, System.EventArgs e)
+        private void radioButtonSelectedViewsSheets_Click(object sender, System.EventArgs e)
         {
             this.checkBoxAllSheetsAddViews.Enabled = false;
             this.checkBoxAddChildViews.Enabled = false;
