@@ -443,14 +443,14 @@ namespace Mirilix.Tab
             string[] psImageResDPIList = null;
             // The resolution list may be stored either as a string array or as a List<string>.
             // Both are copied into one array before the combo box is filled.
-            object sImageResDPIList = m_oPlugin.GlobalConversionSettings.Get("ImageResolutionList");
-            if (sImageResDPIList is string[])
+            object oImageResDPIList = m_oPlugin.GlobalConversionSettings.Get("ImageResolutionList");
+            if (oImageResDPIList is string[])
             {
-                psImageResDPIList = (string[])sImageResDPIList;
+                psImageResDPIList = (string[])oImageResDPIList;
             }
-            else if (sImageResDPIList is List<string>)
+            else if (oImageResDPIList is List<string>)
             {
-                psImageResDPIList = (  (List<string>) sImageResDPIList  ).ToArray();
+                psImageResDPIList = (  (List<string>) oImageResDPIList  ).ToArray();
             }
 
             foreach (string sItem in psImageResDPIList)
