@@ -382,7 +382,7 @@ namespace Mirilix.Tab
             // The graphic's height is scaled to keep the image's aspect ratio at the current
             // width. For example, a 400x100 image in a 200-pixel-wide box gives a ratio of 0.25
             // and a height of 50.
-            float fRatio = ((float)pictureBoxGraphic.Image.Height) / ((float)pictureBoxGraphic.Image.Width);
+            float fRatio = ((float)pictureBoxGraphic.Image.Height) / pictureBoxGraphic.Image.Width;
             pictureBoxGraphic.Height = (int)(pictureBoxGraphic.Width * fRatio);
 
 
